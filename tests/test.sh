@@ -7,7 +7,7 @@ url=http://127.0.0.1:$PORT/TitleTestPage.aspx pass=0 fail=0
 trap 'kill $site' EXIT
 for i in $(seq 60); do page=$(curl -sf "$url") && break; sleep 1; done
 field() { sed -n "/name=\"$1\"/s/.*value=\"\([^\"]*\)\".*/\1/p"; }
-# post BOX TEXT BUTTON: sends TEXT in BOX with the page's state and prints the answer
+# post BOX TEXT BUTTON=VALUE: sends TEXT in BOX and the button with the page's state and prints the answer
 post() {
   curl -s -w '\n%{http_code}' "$url" --data-urlencode "__VIEWSTATE=$(field __VIEWSTATE <<< "$page")" \
     --data-urlencode "__EVENTVALIDATION=$(field __EVENTVALIDATION <<< "$page")" \
